@@ -1,0 +1,19 @@
+using Title3DAdapter;
+using System.Windows;
+namespace Api.AttributesData.PluginAttributeData
+{
+    /// <summary>
+    /// Twist plugin attribute; the display name comes from the application resources.
+    /// </summary>
+    public class TwistPluginAttributeData : PluginBaseAttributeData
+    {
+        public TwistPluginAttributeData(Title3DRenderTarget tTitle3DRenderTarget, double duration) : base(tTitle3DRenderTarget, duration) { }
+        public override string AttributeName
+        {
+            get
+            {
+                return Application.Current.Resources["Skin_Twist_String"] as string;
+            }
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Title3DAdapter;
+using System.Windows;
+namespace Api.AttributesData
+{
+    /// <summary>
+    /// Line spacing track of a title. The render target must be a Title3DTitle or the cast throws.
+    /// </summary>
+    public class TitleNameLineSpaceAttributeData : Title3DTitleBaseAnimateDoubleKeyFrameAttribute
+    {
+        public TitleNameLineSpaceAttributeData(Title3DRenderTarget tTitle3DRenderTarget, double duration) : base(tTitle3DRenderTarget, duration) { }
+
+        public override string AttributeName
+        {
+            get
+            {
+                return Application.Current.Resources["Skin_LineSpace_String"] as string;
+            }
+        }
+
+        protected override Title3DAdapter.AnimateDoubleValue GetKeyframeValue()
+        {
+            Title3DTitle title3DTitle = (Title3DTitle)Title3DRenderTarget;
+            return title3DTitle.GetLineSpace();
+        }
+
+        /// <summary>
+        /// Showing a keyframe creates one at its time without setting the stored value. Hiding
+        /// removes the first keyframe at exactly that normalised time.
+        /// </summary>
+        protected override void EnableDisableKeyframe(KeyFrameValue keyframeValue)
+        {
+            if (keyframeValue.IsVisible)
+            {
+                object value = keyframeValue.Value;
+                GetKeyframeValue().CreateKeyframe(keyframeValue.Time / keyframeValue.Duration);
+            }
+            else
+            {
+                Title3DAdapter.AnimateDoubleValue animateDouble3Value = this.GetKeyframeValue();
+                int count = animateDouble3Value.GetKeyframeCount();
+                for (int i = 0; i < count; i++)
+                {
+                    if (animateDouble3Value.GetKeyframe((uint)i).Time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                    {
+                        animateDouble3Value.RemoveKeyframe(animateDouble3Value.GetKeyframe((uint)i));
+                        break;
+                    }
+                }
+            }
+        }
+    }
+}

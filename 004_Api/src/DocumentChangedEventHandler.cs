@@ -1,0 +1,7 @@
+namespace Api
+{
+    /// <summary>
+    /// Document changed event handler.
+    /// </summary>
+    public delegate void DocumentChangedEventHandler();
+}
