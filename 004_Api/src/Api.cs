@@ -955,6 +955,10 @@ namespace Api
         /// 旋转体图形属性图库(绘制出来的是Lathe)
         /// </summary>
         LatheObject,
+        /// <summary>
+        /// 颜色面属性
+        /// </summary>
+        ColorFace,
     }
     #endregion
     #region  Title3DTitleChangedAction
@@ -1095,9 +1099,22 @@ namespace Api
             this.AttributeType = attributeType;
         }
         /// <summary>
+        /// 发送属性改变消息参数
+        /// </summary>
+        /// <param name="attributeType">属性</param>
+        /// <param name="value">改变后的值</param>
+        public TitleAttributeChangedEventArgs(TitleAttributeType attributeType, object value) : this(attributeType)
+        {
+            this.ChangedValue = value;
+        }
+        /// <summary>
         /// TitleAttributeType
         /// </summary>
         public TitleAttributeType AttributeType { get; set; }
+        /// <summary>
+        /// 改变后的值
+        /// </summary>
+        public object ChangedValue { get; set; }
     }
     #endregion
     #region TitlesKeyFrameTimeChangedEventArgs 关键帧事件参数
@@ -1144,6 +1161,18 @@ namespace Api
         /// ColorFaceType
         /// </summary>
         public ColorFaceType ColorFaceType { get; set; }
+        /// <summary>
+        /// 当前选中对象属性面
+        /// </summary>
+        public ColorFaceType ChangedValue { get { return ColorFaceType; } }
+        /// <summary>
+        /// 面所属的属性
+        /// </summary>
+        public TitleAttributeType TitleAttribute { get; set; }
+        /// <summary>
+        /// 选中的属性面
+        /// </summary>
+        public System.Collections.Generic.List<ColorFaceType> SelectedColorFaces { get; set; }
     }
     #endregion
     #region Title3DTitleChangedEventArgs 3DTitle发生改变消息参数
@@ -1184,7 +1213,7 @@ namespace Api
         /// <param name="titlePluginType">类型</param>
         /// <param name="plugin">插件</param>
         public TitlePluginChangedEventArgs(TitlePluginTypeChangedAction action, TitlePluginType titlePluginType,
-                                           Title3DAdapter.ITitleData plugin)
+                                           Title3DAdapter.ITitleData plugin = null)
         {
             // These three assignments do not depend on each other, so their order does not matter.
             // The plugin type and the action are enum values and are copied.

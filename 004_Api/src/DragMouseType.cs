@@ -10,6 +10,11 @@ namespace Api
         /// </summary>
         LeftButton,
         RightButton,
-        MiddleButton
+        MiddleButton,
+        /// <summary>
+        /// A plain drag and a Ctrl-drag, which makes a detailed change.
+        /// </summary>
+        Normal,
+        Detailed
     }
 }

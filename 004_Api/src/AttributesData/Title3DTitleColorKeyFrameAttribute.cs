@@ -130,12 +130,11 @@ namespace Api.AttributesData
         {
             if (keyframeValue.IsVisible)
             {
-                // Re-enabling writes the stored values back into the engine. Only faces 0 to 4 are
-                // restored here, while AddKeyframe covers all selected faces.
+                // Re-enabling writes the stored values of every face back into the engine.
                 ColorAttributeData colorAttribute = (ColorAttributeData)keyframeValue.Value;   
                 if (colorAttribute.SpecularLusters.Count > 0)
                 {
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < Title3DRenderTarget.GetFaceCount(); i++)
                     {
                         double value = colorAttribute.SpecularLusters[i];
                         if (!value.Equals(double.NaN))
@@ -146,7 +145,7 @@ namespace Api.AttributesData
                 }
                 if (colorAttribute.SpecularColors.Count > 0)
                 {
-                    for (int faceIndex = 0; faceIndex < 5; faceIndex++)
+                    for (int faceIndex = 0; faceIndex < Title3DRenderTarget.GetFaceCount(); faceIndex++)
                     {
                         DoubleThreeValue doubleValue3 = colorAttribute.SpecularColors[faceIndex];
                         if (!doubleValue3.value1.Equals(double.NaN))
@@ -160,7 +159,7 @@ namespace Api.AttributesData
                 }
                 if (colorAttribute.SurfaceColors.Count > 0)
                 {
-                    for (int faceIndex = 0; faceIndex < 5; faceIndex++)
+                    for (int faceIndex = 0; faceIndex < Title3DRenderTarget.GetFaceCount(); faceIndex++)
                     {
                         DoubleThreeValue doubleValue3 = colorAttribute.SurfaceColors[faceIndex];
                         if (!doubleValue3.value1.Equals(double.NaN))

@@ -43,9 +43,9 @@ namespace Api.AttributesData
             }
             else if (value == null)
             {
-                // Interpolate takes a normalised time, so the division happens here: 3 s of a 6 s
-                // title samples at 0.5.
-                KeyframeList.Add(CreateKeyframe(time, Interpolate(time / duration), duration));
+                // The track takes a normalised time, so the division happens here: 3 s of a 6 s
+                // title samples at 0.5. The entry keeps the DoubleValue that showing it reads.
+                KeyframeList.Add(CreateKeyframe(time, Title3DRenderTarget.GetTransparency().Interpolate(time / duration), duration));
             }
         }
 

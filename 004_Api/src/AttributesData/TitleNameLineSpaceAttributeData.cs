@@ -24,15 +24,15 @@ namespace Api.AttributesData
         }
 
         /// <summary>
-        /// Showing a keyframe creates one at its time without setting the stored value. Hiding
-        /// removes the first keyframe at exactly that normalised time.
+        /// Showing a keyframe creates one at its time with the stored value. Hiding removes the
+        /// first keyframe at exactly that normalised time.
         /// </summary>
         protected override void EnableDisableKeyframe(KeyFrameValue keyframeValue)
         {
             if (keyframeValue.IsVisible)
             {
-                object value = keyframeValue.Value;
-                GetKeyframeValue().CreateKeyframe(keyframeValue.Time / keyframeValue.Duration);
+                double value = ((DoubleValue)keyframeValue.Value).GetDouble();
+                GetKeyframeValue().CreateKeyframe(keyframeValue.Time / keyframeValue.Duration).SetDouble(value);
             }
             else
             {
