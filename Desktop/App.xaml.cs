@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Desktop
+{
+    public partial class App : Application
+    {
+    }
+}
