@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using PreviewPlayer.ViewModel;
 using Title3DAdapter;
 
 namespace Desktop
@@ -17,6 +18,11 @@ namespace Desktop
             workSpace.CreateObject<Title3DTitle>().SetText("3D Title");
             workSpace.SetSelectIndex(0);
             Document = new Document(workSpace);
+            var previewPlayerViewModel = new PreviewPlayerViewModel(Document);
+            previewPlayer.DataContext = previewPlayerViewModel;
+            CommandBindings.Add(new CommandBinding(previewPlayerViewModel.PlayPauseRoutedCommand,
+                                                   previewPlayerViewModel.PlayPauseExecuteRoutedEventHandler,
+                                                   previewPlayerViewModel.PlayPauseCanExecuteRoutedEventHandler));
         }
 
         public Document Document { get; private set; }

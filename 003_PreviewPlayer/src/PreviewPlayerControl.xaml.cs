@@ -124,7 +124,7 @@ namespace PreviewPlayer
                     double angle = pt.X - _previewPoint.X;
                     if(_curDragType == DragType.Rotate)
                     {
-                        AttributesData.DoubleThreeValue Centervalue = new AttributesData.DoubleThreeValue();
+                        Api.AttributesData.DoubleThreeValue Centervalue = new Api.AttributesData.DoubleThreeValue();
                         Centervalue.value1 = 0;
                         Centervalue.value2 = 0;
                         Centervalue.value3 = 0;
@@ -194,12 +194,12 @@ namespace PreviewPlayer
             {
                 switch (ViewModel.Document.AspectRatio)
                 {
-                    case AspectRatioEnum.Aspect_4_3:
+                    case AspectRatioEnum.Standard:
                         aspectRatioWidth = 4;
                         aspectRatioHeight = 3;
                         break;
                     
-                    case AspectRatioEnum.Aspect_4_1:
+                    case AspectRatioEnum.WidScreen2TO1:
                         aspectRatioWidth = 2;
                         aspectRatioHeight = 1;
                         break;
@@ -240,6 +240,12 @@ namespace PreviewPlayer
             Canvas.SetLeft(_ctrlZHintBorder, mousePoint.X);
             // The hint shows only while dragging, 50 units below the pointer.
             _ctrlZHintBorder.Visibility = _isDrag ? Visibility.Visible : Visibility.Hidden;
+        }
+
+        private void Viewbox_MouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            ICommand command = e.Delta < 0 ? ViewModel?.MouseWheelDownCommand : ViewModel?.MouseWheelUpCommand;
+            command?.Execute(null);
         }
 
         private void HostGrid_PreviewMouseDown(object sender, MouseButtonEventArgs e)
