@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using Attributepanel.ViewModels;
 using PreviewPlayer.ViewModel;
 using Title3DAdapter;
 
@@ -23,6 +24,7 @@ namespace Desktop
             CommandBindings.Add(new CommandBinding(previewPlayerViewModel.PlayPauseRoutedCommand,
                                                    previewPlayerViewModel.PlayPauseExecuteRoutedEventHandler,
                                                    previewPlayerViewModel.PlayPauseCanExecuteRoutedEventHandler));
+            attributePanel.DataContext = new AttributePanelViewModel(Document, previewPlayerViewModel);
         }
 
         public Document Document { get; private set; }

@@ -1,4 +1,3 @@
-using SkinPackageEx;
 using System.Windows.Input;
 using System.Windows.Media;
 

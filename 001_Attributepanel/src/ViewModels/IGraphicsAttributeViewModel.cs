@@ -1,5 +1,4 @@
 using Title3DAdapter;
-using SkinPackageEx;
 using System.Windows.Input;
 
 namespace Attributepanel.ViewModels

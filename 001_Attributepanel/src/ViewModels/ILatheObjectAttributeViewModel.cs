@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using Title3DAdapter;
-using SkinPackageEx;
 
 namespace Attributepanel.ViewModels
 {

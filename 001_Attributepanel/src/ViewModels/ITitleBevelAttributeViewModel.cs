@@ -1,5 +1,4 @@
 using Title3DAdapter;
-using SkinPackageEx;
 using System.Collections.ObjectModel;
 
 namespace Attributepanel.ViewModels

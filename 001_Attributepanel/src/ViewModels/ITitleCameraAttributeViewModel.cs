@@ -1,5 +1,4 @@
 using Title3DAdapter;
-using SkinPackageEx;
 
 namespace Attributepanel.ViewModels
 {

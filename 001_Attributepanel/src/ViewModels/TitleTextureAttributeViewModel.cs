@@ -29,8 +29,7 @@ namespace Attributepanel.ViewModels
 
         /// <summary>
         /// Title3DRenderTarget is assigned before the face fields are set, so the LoadData it
-        /// triggers reads the default face, which has the value 0. That face is already the one
-        /// chosen here only if Front is also 0.
+        /// triggers reads the default face, which has the value 0: FirstFace, the one chosen here.
         /// </summary>
         public TitleTextureAttributeViewModel(Title3DRenderTarget tTitle3DRenderTarget, IDocument document)
         {
@@ -41,8 +40,8 @@ namespace Attributepanel.ViewModels
             Document = document;
 
             _selectedColorFaces = new List<ColorFaceType> {
-                ColorFaceType.Front, ColorFaceType.Back, ColorFaceType.Left, ColorFaceType.Right, ColorFaceType.Top, ColorFaceType.Bottom};
-            _displayColorFaceType = ColorFaceType.Front;
+                ColorFaceType.FirstFace, ColorFaceType.SecondFace, ColorFaceType.ThirdFace, ColorFaceType.FourFace, ColorFaceType.FiveFace, ColorFaceType.SixFace};
+            _displayColorFaceType = ColorFaceType.FirstFace;
 
             _textureMappingTypeCommand = new ModelCommand(ExecuteTextureMappingTypeCommand, CanExecuteTextureMappingTypeCommand);
             _loadTextureFileCommand = new ModelCommand(ExecuteLoadTextureFileCommand, CanExecuteLoadTextureFileCommand);
@@ -417,10 +416,8 @@ namespace Attributepanel.ViewModels
                     _wrapSelectedIndex = value;
                     Notify("WrapSelectedIndex");
 
-                    // Uses a fixed count of 5 faces rather than GetFaceCount(), so a sixth face in
-                    // _selectedColorFaces is never updated by this setter. No PrepareDoAction is
-                    // called first.
-                    for (int i = 0; i < 5; i++)
+                    // Covers every face the target reports. No PrepareDoAction is called first.
+                    for (int i = 0; i < Title3DRenderTarget.GetFaceCount(); i++)
                     {
                         var texture = Title3DRenderTarget.GetTexture(i);
                         // The list index is offset by one against TextureType. For example, index
@@ -720,7 +717,7 @@ namespace Attributepanel.ViewModels
                     Document.PrepareDoAction();
 
                     // Every selected face gets the same locked buffer. Faces past GetFaceCount()
-                    // are skipped, and a face without a texture is switched to Simple mode first.
+                    // are skipped, and a face without a texture is switched to Flat mode first.
                     foreach (var colorFace in _selectedColorFaces)
                     {
                         if ((int)colorFace < Title3DRenderTarget.GetFaceCount())
@@ -728,7 +725,7 @@ namespace Attributepanel.ViewModels
                             AnimateDouble3Value color = Title3DRenderTarget.GetSpecularColor((int)colorFace);
                             var texture = Title3DRenderTarget.GetTexture((int)colorFace);
                             if (texture.GetMode() == TextureType.None)
-                                texture.SetMode(TextureType.Simple);
+                                texture.SetMode(TextureType.Flat);
                             texture.SetImage(bmpData.Scan0, bmpData.Width, bmpData.Height, bmpData.Stride);
                         }
                     }
@@ -758,12 +755,12 @@ namespace Attributepanel.ViewModels
             {
                 case Attributepanel.ViewModels.TextureMappingType.Position:
                     {
-                        Double3Value value = Title3DRenderTarget.GetTexture((int)_displayColorFaceType).GetScaling();
+                        Double3Value value = Title3DRenderTarget.GetTexture((int)_displayColorFaceType).GetPosition();
                         value.GetDouble3(ref _xValue, ref _yValue, ref _zValue);
                     } break;
                 case Attributepanel.ViewModels.TextureMappingType.Rotate:
                     {
-                        Double3Value value = Title3DRenderTarget.GetTexture((int)_displayColorFaceType).GetScaling();
+                        Double3Value value = Title3DRenderTarget.GetTexture((int)_displayColorFaceType).GetRotation();
                         value.GetDouble3(ref _xValue, ref _yValue, ref _zValue);
                     } break;
                 case Attributepanel.ViewModels.TextureMappingType.Resize:
@@ -798,7 +795,7 @@ namespace Attributepanel.ViewModels
                 {
                     case Attributepanel.ViewModels.TextureMappingType.Position:
                         {
-                            Double3Value value = Title3DRenderTarget.GetTexture((int)colorFace).GetRotation();
+                            Double3Value value = Title3DRenderTarget.GetTexture((int)colorFace).GetPosition();
                             value.SetDouble3(XValue, YValue, ZValue);
                         } break;
                     case Attributepanel.ViewModels.TextureMappingType.Rotate:
@@ -808,7 +805,7 @@ namespace Attributepanel.ViewModels
                         } break;
                     case Attributepanel.ViewModels.TextureMappingType.Resize:
                         {
-                            Double3Value value = Title3DRenderTarget.GetTexture((int)colorFace).GetRotation();
+                            Double3Value value = Title3DRenderTarget.GetTexture((int)colorFace).GetScaling();
                             value.SetDouble3(XValue, YValue, ZValue);
                         } break;
                 }

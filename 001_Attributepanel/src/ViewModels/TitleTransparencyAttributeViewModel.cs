@@ -145,10 +145,9 @@ namespace Attributepanel.ViewModels
                 }
             }
 
-            // The 0..1 value is stored as a whole percent and truncated. For example, 0.456
-            // becomes 45. UpdateTransparencyValue divides by 100 again, so round trips lose the
-            // fraction.
-            _transparencyValue = (int)(transparencyValue * 100);
+            // The 0..1 value is stored as a whole percent, rounded. For example, 0.456 becomes 46
+            // and 0.29 stays 29.
+            _transparencyValue = (int)Math.Round(transparencyValue * 100);
             Notify("TransparencyValue");
 
             // Raised only for loads this view model starts itself (the constructor and target

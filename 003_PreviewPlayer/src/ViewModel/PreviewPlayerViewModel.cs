@@ -17,7 +17,7 @@ namespace PreviewPlayer.ViewModel
     /// position, and turns drags and clicks on the preview into changes of the selected object.
     /// </summary>
     public class PreviewPlayerViewModel : ObservableObject, IPreviewPlayerViewModel, IPreviewPlayerStatusChangedEvent,
-                                          IPreviewPlayerDragEvent, ITitle3DTitleChangedEvent
+                                          IPreviewPlayerDragEvent, ITitle3DTitleChangedEvent, IPreviewPlayerStatusChanged
     {
         private const double PixelsPerUnit = 100;
         private const int OutputQualityCount = 3;
@@ -243,6 +243,17 @@ namespace PreviewPlayer.ViewModel
         public void PlayPauseExecuteRoutedEventHandler(object sender, ExecutedRoutedEventArgs e)
         {
             PlayPause();
+        }
+
+        /// <summary>
+        /// Another part asks to stop playback, as before a dialog opens.
+        /// </summary>
+        public void PreviewPlayerStatusChanged(object sender, PreviewPlayerStatusChangedEventArgs e)
+        {
+            if (sender != this && !e.IsPlay && _isPlay)
+            {
+                PlayPause();
+            }
         }
 
         public bool GetCurrentPosValue(ref DoubleThreeValue currentPosValue)

@@ -63,9 +63,9 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     // the current Keyframe. These keys must match the ones read in LoadPluginData.
                     // Setting a property while Title3DPlugin is null throws.
                     Title3DPlugin.SetPluginDataByUIDescription("Action Sequence", Convert.ToString(_distortActionSequenceSelectIndex), Keyframe);
-                    // Raises an Update with type None and no payload, which only tells listeners
+                    // Raises a Changed with type Distort and no payload, which only tells listeners
                     // that plugin data changed.
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     Notify("DistortionDepthValue");
 
                     Title3DPlugin.SetPluginDataByUIDescription("Depth", Convert.ToString(_distortionDepthValue), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -121,7 +121,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     Notify("DistortPlaneSelectIndex");
 
                     Title3DPlugin.SetPluginDataByUIDescription("Plane", Convert.ToString(_distortPlaneSelectIndex), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -149,7 +149,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     Notify("DistortXFirstValue");
 
                     Title3DPlugin.SetPluginDataByUIDescription("X1", Convert.ToString(_distortXFirstValue), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -177,7 +177,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     Notify("DistortXSecondValue");
 
                     Title3DPlugin.SetPluginDataByUIDescription("X2", Convert.ToString(_distortXSecondValue), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -207,7 +207,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     Notify("DistortZFirstValue");
 
                     Title3DPlugin.SetPluginDataByUIDescription("Y1", Convert.ToString(_distortZFirstValue), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }
@@ -237,7 +237,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
                     // This property is named Z but is stored under the "Y2" key, matching the key
                     // used when reading.
                     Title3DPlugin.SetPluginDataByUIDescription("Y2", Convert.ToString(_distortZSecondValue), Keyframe);
-                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.None, null));
+                    TitlePluginChangedEvent?.Invoke(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Distort, null));
                 }
             }
         }

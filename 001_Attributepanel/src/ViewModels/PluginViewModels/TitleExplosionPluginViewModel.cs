@@ -3,7 +3,6 @@ using System.Windows;
 using Title3DAdapter;
 using Api;
 using Api.AttributesData;
-using Attributepanel.Configuration;
 
 namespace Attributepanel.ViewModels.PluginViewModels
 {
@@ -122,7 +121,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }
@@ -144,7 +143,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }
@@ -166,7 +165,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }
@@ -188,7 +187,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }
@@ -210,7 +209,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }
@@ -234,7 +233,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Explosion));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Explosion));
      }
     }
    }

@@ -3,7 +3,6 @@ using System.Windows;
 using Title3DAdapter;
 using Api;
 using Api.AttributesData;
-using Attributepanel.Configuration;
 
 namespace Attributepanel.ViewModels.PluginViewModels
 {

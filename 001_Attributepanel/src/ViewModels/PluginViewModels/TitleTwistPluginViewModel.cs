@@ -3,7 +3,6 @@ using System.Windows;
 using Title3DAdapter;
 using Api;
 using Api.AttributesData;
-using Attributepanel.Configuration;
 
 namespace Attributepanel.ViewModels.PluginViewModels
 {
@@ -125,7 +124,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Twist));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Twist));
      }
     }
    }
@@ -147,7 +146,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Twist));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Twist));
      }
     }
    }
@@ -169,7 +168,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Twist));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Twist));
      }
     }
    }
@@ -193,7 +192,7 @@ namespace Attributepanel.ViewModels.PluginViewModels
 
      if (TitlePluginChangedEvent != null)
      {
-      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Update, TitlePluginType.Twist));
+      TitlePluginChangedEvent(this, new TitlePluginChangedEventArgs(TitlePluginTypeChangedAction.Changed, TitlePluginType.Twist));
      }
     }
    }
