@@ -24,7 +24,7 @@ namespace Desktop
             CommandBindings.Add(new CommandBinding(previewPlayerViewModel.PlayPauseRoutedCommand,
                                                    previewPlayerViewModel.PlayPauseExecuteRoutedEventHandler,
                                                    previewPlayerViewModel.PlayPauseCanExecuteRoutedEventHandler));
-            attributePanel.DataContext = new AttributePanelViewModel(Document, previewPlayerViewModel);
+            DataContext = new AttributePanelViewModel(Document, previewPlayerViewModel);
         }
 
         public Document Document { get; private set; }

@@ -171,7 +171,7 @@ namespace Title3DAdapter
     public class Title3DCamera
     {
         private float _distance = 10, _fovy = 45;
-        private readonly float[] _direction = { 0, 0, 1 };
+        private readonly float[] _direction = { 0, 0, -1 };
 
         public float GetDistance() { return _distance; }
 

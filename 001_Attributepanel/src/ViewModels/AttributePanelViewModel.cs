@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using Api;
 using Api.AttributesData;
+using Api.AttributesData.PluginAttributeData;
+using Attributepanel.ViewModels.PluginViewModels;
 using Title3DAdapter;
 
 namespace Attributepanel.ViewModels
@@ -24,7 +28,12 @@ namespace Attributepanel.ViewModels
             _document = document;
             _player = player;
             Title3DCamera = document.WorkSpace.GetCamera();
+            LightViewModel = new TitleLightAttributeViewModel(document);
+            LightViewModel.TitleAttributeChangedEvent += AttributeChanged;
+            CameraViewModel = new TitleCameraAttributeViewModel(Title3DCamera);
+            CameraViewModel.TitleAttributeChangedEvent += AttributeChanged;
             RemovePluginCommand = new ModelCommand(RemovePlugin);
+            AddPluginCommand = new ModelCommand(o => AddPlugin((TitlePluginType)o), o => Title3DRenderTarget != null);
             (player as IPreviewPlayerStatusChangedEvent).PreviewPlayerStatusChangedEvent += PlayerStatusChanged;
             (player as IPreviewPlayerDragEvent).PreviewPlayerDragEvent += PlayerDrag;
             (player as ITitle3DTitleChangedEvent).Title3DTitleChangedEvent += Title3DTitleChanged;
@@ -65,6 +74,22 @@ namespace Attributepanel.ViewModels
 
         public TitleLightAttributeViewModel LightViewModel { get; private set; }
 
+        public TitleCameraAttributeViewModel CameraViewModel { get; private set; }
+
+        public TitleBevelAttributeViewModel BevelViewModel { get; private set; }
+
+        public Title3DTitleTextModel TitleTextModel { get; private set; }
+
+        /// <summary>
+        /// The view models of the selected object's plugins.
+        /// </summary>
+        public ObservableCollection<ITitlePluginInterface> PluginViewModels { get; } = new ObservableCollection<ITitlePluginInterface>();
+
+        /// <summary>
+        /// Attaches a new plugin of the given type to the selected object at the player's position.
+        /// </summary>
+        public ICommand AddPluginCommand { get; private set; }
+
         /// <summary>
         /// The selection changed: the panels follow the newly selected object.
         /// </summary>
@@ -75,7 +100,11 @@ namespace Attributepanel.ViewModels
 
         private IEnumerable<object> ViewModels
         {
-            get { return new object[] { TransparencyViewModel, TextureViewModel, ColorViewModel, LightViewModel }.Where(v => v != null); }
+            get
+            {
+                return new object[] { TransparencyViewModel, TextureViewModel, ColorViewModel, LightViewModel, BevelViewModel }
+                    .Concat(PluginViewModels).Where(v => v != null);
+            }
         }
 
         private void LoadTarget()
@@ -88,8 +117,17 @@ namespace Attributepanel.ViewModels
             TransparencyViewModel = null;
             TextureViewModel = null;
             ColorViewModel = null;
-            LightViewModel = new TitleLightAttributeViewModel(_document);
+            BevelViewModel = null;
+            TitleTextModel = null;
+            PluginViewModels.Clear();
             _attributes[TitleAttributeType.Lights] = new LightsKeyFrameAttribute(_document.WorkSpace, target, duration);
+            _attributes[TitleAttributeType.Camera] = new CameraAttributeKeyFrameAttribute(Title3DCamera, target, duration);
+            if (target is Title3DTitle)
+            {
+                _attributes[TitleAttributeType.Bevel] = new Title3DTitleBevelKeyFrameAttribute(target, duration);
+                BevelViewModel = new TitleBevelAttributeViewModel((Title3DTitle)target);
+                TitleTextModel = new Title3DTitleTextModel((Title3DTitle)target);
+            }
             if (target != null)
             {
                 _attributes[TitleAttributeType.Transparency] = new Title3DTitleTransparencyKeyFrameAttribute(target, duration);
@@ -99,14 +137,22 @@ namespace Attributepanel.ViewModels
                 ColorViewModel = new TitleColorAttributeViewModel(target, _document);
                 ColorViewModel.TitleColorFaceTypeChangedEvent += TextureViewModel.TitleColorFaceTypeChanged;
                 TextureViewModel.PreviewPlayerStatusChangedEvent += TexturePlayerStatusChanged;
+                for (int i = 0; i < target.GetPluginCount(); i++)
+                {
+                    Title3DPlugin plugin = target.GetPlugin(i);
+                    if (Enum.TryParse(plugin.GetName(), out TitlePluginType type))
+                    {
+                        AddPluginViewModel(type, new PluginData { title3DPlugin = plugin, keyframe = _player.Position });
+                    }
+                }
             }
-            foreach (ITitleAttributeChangedEvent viewModel in ViewModels.OfType<ITitleAttributeChangedEvent>())
+            foreach (ITitleAttributeChangedEvent viewModel in ViewModels.OfType<ITitleAttributeChangedEvent>().Where(v => v != LightViewModel))
             {
                 viewModel.TitleAttributeChangedEvent += AttributeChanged;
             }
             PlayerStatusChanged(_player, new PreviewPlayerStatusChangedEventArgs(false, _player.Position));
             foreach (string name in new[] { "Title3DRenderTarget", "IsEmptyTitle", "IsEmptyGraphics", "IsEmptyLatheObject", "IsEmptyGeometric",
-                                            "TransparencyViewModel", "TextureViewModel", "ColorViewModel", "LightViewModel" })
+                                            "TransparencyViewModel", "TextureViewModel", "ColorViewModel", "BevelViewModel", "TitleTextModel" })
             {
                 Notify(name);
             }
@@ -152,8 +198,65 @@ namespace Attributepanel.ViewModels
             }
         }
 
+        private void AddPlugin(TitlePluginType type)
+        {
+            _document.PrepareDoAction();
+            double duration = _document.DocumentLength;
+            PluginBaseAttributeData attribute;
+            switch (type)
+            {
+                case TitlePluginType.Distort:
+                    attribute = new DistortPluginAttributeData(Title3DRenderTarget, duration);
+                    break;
+                case TitlePluginType.Explosion:
+                    attribute = new ExplosionPluginAttributeData(Title3DRenderTarget, duration);
+                    break;
+                case TitlePluginType.Twist:
+                    attribute = new TwistPluginAttributeData(Title3DRenderTarget, duration);
+                    break;
+                default:
+                    attribute = new MotionPathPluginAttributeData(Title3DRenderTarget, duration);
+                    break;
+            }
+            var data = new PluginData { title3DPlugin = new Title3DPlugin(type.ToString()) };
+            attribute.AddKeyframe(_player.Position, data, duration);
+            if (!PluginViewModels.Any(v => v.Title3DPlugin == data.title3DPlugin))
+            {
+                AddPluginViewModel(type, data);
+            }
+        }
+
+        /// <summary>
+        /// Shows the panel of a plugin that the target holds.
+        /// </summary>
+        private void AddPluginViewModel(TitlePluginType type, PluginData data)
+        {
+            switch (type)
+            {
+                case TitlePluginType.Distort:
+                    PluginViewModels.Add(new TitleDistortPluginViewModel(data));
+                    break;
+                case TitlePluginType.Explosion:
+                    PluginViewModels.Add(new TitleExplosionPluginViewModel(data));
+                    break;
+                case TitlePluginType.Twist:
+                    PluginViewModels.Add(new TitleTwistPluginViewModel(data));
+                    break;
+                case TitlePluginType.MotionPath:
+                    PluginViewModels.Add(new TitleMotionPathPluginViewModel(data));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Removes the plugin of the given plugin view model from the target and its panel.
+        /// </summary>
         private void RemovePlugin(object plugin)
         {
+            var viewModel = (ITitlePluginInterface)plugin;
+            _document.PrepareDoAction();
+            Title3DRenderTarget.RemovePlugin(viewModel.Title3DPlugin);
+            PluginViewModels.Remove(viewModel);
         }
     }
 }

@@ -4,7 +4,7 @@ using Title3DAdapter;
 
 namespace Attributepanel.ViewModels.PluginViewModels
 {
-    class TitleDistortPluginViewModel : ObservableObject, ITitleDistortPluginViewModel, ITitlePluginInterface, ITitlePluginChangedEvent, IPreviewPlayerStatusChanged
+    public class TitleDistortPluginViewModel : ObservableObject, ITitleDistortPluginViewModel, ITitlePluginInterface, ITitlePluginChangedEvent, IPreviewPlayerStatusChanged
     {
         #region Constructor
 
