@@ -25,11 +25,11 @@ namespace GraphEditor.DrawCanvas
             get { return (ShapeToolType)GetValue(ToolProperty); }
             set
             {
-                if (value >= 0 && value < ShapeToolType.ToolNumber)
+                if (value >= 0 && value < ShapeToolType.Max)
                 {
                     // ClosePath reads the tool that is still stored, so it must run before
                     // SetValue; afterwards it would act on the new tool. Values outside 0 to
-                    // ToolNumber - 1 are ignored without any change.
+                    // Max - 1 are ignored without any change.
                     ClosePath();
                     this.SetValue(ToolProperty, value);
 
@@ -322,9 +322,9 @@ namespace GraphEditor.DrawCanvas
             // VisualChildrenCount and GetVisualChild below report this collection instead.
             graphicsList = new VisualCollection(this);
 
-            // The array has one slot per enum value below ToolNumber. Slots not assigned below
+            // The array has one slot per enum value below Max. Slots not assigned below
             // stay null, which is why the mouse handlers check for null.
-            tools = new Tool[(int)ShapeToolType.ToolNumber];
+            tools = new Tool[(int)ShapeToolType.Max];
             toolPointer = new ToolPointer();
             tools[(int)ShapeToolType.Pointer] = toolPointer;
             tools[(int)ShapeToolType.Rectangle] = new ToolRectangle();
@@ -333,14 +333,14 @@ namespace GraphEditor.DrawCanvas
             tools[(int)ShapeToolType.Hexagon] = new ToolHexagon();
             tools[(int)ShapeToolType.Triangle] = new ToolTriangle();
             tools[(int)ShapeToolType.Pentagon] = new ToolPentagon();
-            tools[(int)ShapeToolType.Pentagram] = new ToolPentacle();
+            tools[(int)ShapeToolType.Pentacle] = new ToolPentacle();
             tools[(int)ShapeToolType.Hexagram] = new ToolHexagram();
             tools[(int)ShapeToolType.Star] = new ToolStar();
             tools[(int)ShapeToolType.Arrow] = new ToolArrow(); 
             tools[(int)ShapeToolType.Curve] = new ToolCurve();
             tools[(int)ShapeToolType.Heart] = new ToolHeart();
             tools[(int)ShapeToolType.Moon] = new ToolMoon();
-            tools[(int)ShapeToolType.LinePath] = new ToolLinePath();
+            tools[(int)ShapeToolType.PathLine] = new ToolLinePath();
             tools[(int)ShapeToolType.FreeHand] = new ToolFreeHand();
             //hidden the focus rectangle, otherwise the line tool will show rectangle mouse pointer
             //hit in the canvas range
@@ -610,7 +610,7 @@ namespace GraphEditor.DrawCanvas
             // Remove drawing object
             if (Tool != ShapeToolType.Pointer &&
                Tool > ShapeToolType.Pointer &&
-               Tool < ShapeToolType.ToolNumber &&
+               Tool < ShapeToolType.Max &&
                GraphicsObject != null)
             {
                 // Setting GraphicsObject to null clears the whole graphics list, not only the

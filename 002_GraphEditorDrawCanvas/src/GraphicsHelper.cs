@@ -192,7 +192,7 @@ namespace GraphEditor.DrawCanvas
             }
 
 
-            if (lineDirection == LineDirection.ALL)
+            if (lineDirection == LineDirection.MAX)
             {
                 pointhand.X = point.X - INTERVAL;
                 pointhand.Y = point.Y;

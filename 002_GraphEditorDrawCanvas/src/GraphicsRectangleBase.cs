@@ -4,10 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Xml;
-using Title3DAdapter.Api;
-using Title3DAdapter.Environment;
 using System.Windows.Input;
-using Title3DAdapter.Utility;
 using System.Windows.Threading;
 
 namespace GraphEditor.DrawCanvas

@@ -300,9 +300,9 @@ namespace GraphEditor
                 // selection index, not the instance passed to the constructor. Its existing paths
                 // are removed before the canvas shapes are added.
                 titleGraph = Model.Workspace.GetObject<Title3DGraphics>((uint)Model.Workspace.GetSelectIndex());
-                for (int i = 0; i < titleGraph.GetPathCount(); i++)
+                while (titleGraph.GetPathCount() > 0)
                 {
-                    titleGraph.RemovePath(titleGraph.GetPath(i));
+                    titleGraph.RemovePath(titleGraph.GetPath(0));
                 }
             }
             else
@@ -336,9 +336,9 @@ namespace GraphEditor
             if (title3DLatheObject != null)
             {
                 titleLathe = Model.Workspace.GetObject<Title3DLatheObject>((uint)Model.Workspace.GetSelectIndex());
-                for (int i = 0; i < titleLathe.GetPathCount(); i++)
+                while (titleLathe.GetPathCount() > 0)
                 {
-                    titleLathe.RemovePath(titleLathe.GetPath(i));
+                    titleLathe.RemovePath(titleLathe.GetPath(0));
                 }
             }
             else
@@ -558,6 +558,16 @@ namespace GraphEditor
         }
         #endregion
         #region Converter
+
+        private void Tool_Click(object sender, RoutedEventArgs e)
+        {
+            this.Tool = (Tools)Enum.Parse(typeof(Tools), (string)((FrameworkElement)sender).Tag);
+        }
+
+        private void GraphicsSubTool_Click(object sender, RoutedEventArgs e)
+        {
+            this.GraphicsSubTool = (GraphicsSubTools)Enum.Parse(typeof(GraphicsSubTools), (string)((FrameworkElement)sender).Tag);
+        }
 
         private void Redo_Click(object sender, RoutedEventArgs e)
         {
