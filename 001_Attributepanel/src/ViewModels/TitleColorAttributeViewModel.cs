@@ -170,15 +170,28 @@ namespace Attributepanel.ViewModels
 
         private void PickColor(object owner, bool specular)
         {
-            DoubleThreeValue color = specular ? _specularColor : _surfaceColor;
-            var viewModel = new ColorPickerWindowViewModel(ToByte(color.value1), ToByte(color.value2), ToByte(color.value3));
-            var args = new WindowServiceEventArgs(viewModel, owner);
-            ColorPickerWindowServiceEvent?.Invoke(this, args);
-            if (args.Result)
+            DoubleThreeValue? color = PickColor(this, ColorPickerWindowServiceEvent, specular ? _specularColor : _surfaceColor, owner);
+            if (color.HasValue)
             {
                 Document.PrepareDoAction();
-                SetColor(specular, new DoubleThreeValue { value1 = viewModel.R / 255d, value2 = viewModel.G / 255d, value3 = viewModel.B / 255d });
+                SetColor(specular, color.Value);
             }
+        }
+
+        /// <summary>
+        /// Asks the colour picker, through the window service, for a colour that starts at the
+        /// given one; null when the user cancels.
+        /// </summary>
+        internal static DoubleThreeValue? PickColor(object sender, EventHandler<WindowServiceEventArgs> service, DoubleThreeValue color, object owner)
+        {
+            var viewModel = new ColorPickerWindowViewModel(ToByte(color.value1), ToByte(color.value2), ToByte(color.value3));
+            var args = new WindowServiceEventArgs(viewModel, owner);
+            service?.Invoke(sender, args);
+            if (!args.Result)
+            {
+                return null;
+            }
+            return new DoubleThreeValue { value1 = viewModel.R / 255d, value2 = viewModel.G / 255d, value3 = viewModel.B / 255d };
         }
 
         private void LoadData()

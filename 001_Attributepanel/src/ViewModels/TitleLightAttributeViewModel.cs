@@ -202,15 +202,12 @@ namespace Attributepanel.ViewModels
 
         private void PickColor(object owner, bool ambient)
         {
-            DoubleThreeValue color = ambient ? Selected.AmbientLightColor : Selected.LightColor;
-            var viewModel = new ColorPickerWindowViewModel(TitleColorAttributeViewModel.ToByte(color.value1),
-                TitleColorAttributeViewModel.ToByte(color.value2), TitleColorAttributeViewModel.ToByte(color.value3));
-            var args = new WindowServiceEventArgs(viewModel, owner);
-            ColorPickerWindowServiceEvent?.Invoke(this, args);
-            if (args.Result)
+            DoubleThreeValue? picked = TitleColorAttributeViewModel.PickColor(this, ColorPickerWindowServiceEvent,
+                ambient ? Selected.AmbientLightColor : Selected.LightColor, owner);
+            if (picked.HasValue)
             {
                 Document.PrepareDoAction();
-                color = new DoubleThreeValue { value1 = viewModel.R / 255d, value2 = viewModel.G / 255d, value3 = viewModel.B / 255d };
+                DoubleThreeValue color = picked.Value;
                 if (ambient)
                 {
                     for (int i = 0; i < _lights.Count; i++)
