@@ -79,8 +79,6 @@ namespace Title3DAdapter
 
         public int GetItalic() { return _italic; }
 
-        public void SetItalic(int italic) { _italic = italic; }
-
         public AnimateDoubleValue GetCharSpace() { return _charSpace; }
 
         public AnimateDoubleValue GetLineSpace() { return _lineSpace; }
