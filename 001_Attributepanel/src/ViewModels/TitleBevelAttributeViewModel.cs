@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Linq;
 using Api;
 using Api.AttributesData;
 using Title3DAdapter;
@@ -16,7 +15,7 @@ namespace Attributepanel.ViewModels
     {
         public const string BevelPluginName = "CustomBevel";
         private int _bevelModelSelectIndex, _bevelExtrusionValue, _bevelWeightValue, _bevelBorderValue, _bevelDepthValue;
-        private int _bevelPrecisionItem = 1, _bevelCustomSelectedIndex;
+        private int _bevelPrecisionItem, _bevelCustomSelectedIndex;
 
         public TitleBevelAttributeViewModel(Title3DTitle title3DTitle)
         {
