@@ -75,8 +75,6 @@ namespace Title3DAdapter
 
         public int GetBold() { return _bold; }
 
-        public void SetBold(int bold) { _bold = bold; }
-
         public int GetItalic() { return _italic; }
 
         public AnimateDoubleValue GetCharSpace() { return _charSpace; }

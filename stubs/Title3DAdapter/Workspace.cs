@@ -1,7 +1,7 @@
 // Stand-in for the native Title3DAdapter engine: the workspace keeps its objects, lights, camera,
-// selection, render settings and the ids of its undo history in memory. It renders nothing: a
-// render only records the surface size, and a pick measures the distance to each object's
-// position. Not the engine.
+// selection, render settings and its undo history, a copy of the scene for each step, in memory.
+// It renders nothing: a render only records the surface size, and a pick measures the distance to
+// each object's position. Not the engine.
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +18,7 @@ namespace Title3DAdapter
         private readonly Title3DCamera _camera = new Title3DCamera();
         private readonly List<uint> _undoList = new List<uint>();
         private readonly List<uint> _redoList = new List<uint>();
+        private readonly Dictionary<uint, SceneCopy> _copies = new Dictionary<uint, SceneCopy>();
         private uint _lastActionId;
         private int _selectIndex = -1;
         private int _outputQuality, _surfaceWidth, _surfaceHeight;
@@ -60,9 +61,14 @@ namespace Title3DAdapter
 
         public Title3DCamera GetCamera() { return _camera; }
 
+        /// <summary>
+        /// Keeps a copy of the scene as it is before an action, for its undo.
+        /// </summary>
         public void PrepareDoAction()
         {
             _undoList.Add(++_lastActionId);
+            _copies[_lastActionId] = CopyScene();
+            _redoList.ForEach(id => _copies.Remove(id));
             _redoList.Clear();
         }
 
@@ -118,15 +124,29 @@ namespace Title3DAdapter
             return picked;
         }
 
-        private static bool MoveLast(List<uint> from, List<uint> to)
+        /// <summary>
+        /// Brings back the scene kept for the last step of one list and keeps the present scene
+        /// in its place, as the step moves to the other list.
+        /// </summary>
+        private bool MoveLast(List<uint> from, List<uint> to)
         {
             if (from.Count == 0)
             {
                 return false;
             }
-            to.Add(from[from.Count - 1]);
+            uint id = from[from.Count - 1];
+            SceneCopy kept = _copies[id];
+            _copies[id] = CopyScene();
+            kept.Restore();
+            _selectIndex = kept.SelectIndex;
+            to.Add(id);
             from.RemoveAt(from.Count - 1);
             return true;
+        }
+
+        private SceneCopy CopyScene()
+        {
+            return new SceneCopy(_selectIndex, _objects, _lights, _ambientLight, _camera);
         }
     }
 

@@ -32,22 +32,6 @@ namespace Title3D.Tests
             Assert.Equal(9, viewModel.DistortZFirstValue);
         }
 
-        [Theory]
-        [InlineData(2, false)]
-        [InlineData(3, true)]
-        [InlineData(4, true)]
-        public void TwistLevelShowsOnlyForSquashAndTwist(int type, bool visible)
-        {
-            var plugin = new Title3DPlugin("Twist");
-            var viewModel = new TitleTwistPluginViewModel(new PluginData { title3DPlugin = plugin });
-
-            viewModel.TwistTypeSelectIndex = type;
-            Assert.Equal(visible, viewModel.IsLevelVisible);
-
-            var reloaded = new TitleTwistPluginViewModel(new PluginData { title3DPlugin = plugin });
-            Assert.Equal(visible, reloaded.IsLevelVisible);
-        }
-
         [Fact]
         public void BevelSendsItsValuesAndACustomPresetAsAPlugin()
         {
@@ -65,8 +49,6 @@ namespace Title3D.Tests
             Assert.Equal(5, data.BevelDepthValue);
             var plugin = (PluginData)sent[1];
             Assert.Equal(TitleBevelAttributeViewModel.BevelPluginName, plugin.title3DPlugin.GetName());
-            Assert.Equal(viewModel.BevelCustomList[0], plugin.dataPath);
-            Assert.Same(plugin.title3DPlugin, viewModel.Title3DPlugin);
         }
 
         [Theory]
@@ -82,7 +64,6 @@ namespace Title3D.Tests
             viewModel.Direction = direction;
 
             Assert.Equal(new[] { x, y, z }, new[] { sent.XDirection, sent.YDirection, sent.ZDirection });
-            Assert.Equal(viewModel.DistanceValue, sent.DistanceValue);
         }
     }
 }

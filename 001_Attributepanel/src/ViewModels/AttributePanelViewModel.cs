@@ -37,6 +37,7 @@ namespace Attributepanel.ViewModels
             (player as IPreviewPlayerStatusChangedEvent).PreviewPlayerStatusChangedEvent += PlayerStatusChanged;
             (player as IPreviewPlayerDragEvent).PreviewPlayerDragEvent += PlayerDrag;
             (player as ITitle3DTitleChangedEvent).Title3DTitleChangedEvent += Title3DTitleChanged;
+            document.DocumentChangedEvent += LoadTarget;
             LoadTarget();
         }
 
@@ -102,11 +103,15 @@ namespace Attributepanel.ViewModels
         {
             get
             {
-                return new object[] { TransparencyViewModel, TextureViewModel, ColorViewModel, LightViewModel, BevelViewModel }
+                return new object[] { TransparencyViewModel, TextureViewModel, ColorViewModel, LightViewModel, CameraViewModel, BevelViewModel }
                     .Concat(PluginViewModels).Where(v => v != null);
             }
         }
 
+        /// <summary>
+        /// Builds the panels of the selected object and reloads every panel from the workspace, as
+        /// after an undo or redo.
+        /// </summary>
         private void LoadTarget()
         {
             int index = _document.WorkSpace.GetSelectIndex();
@@ -146,7 +151,7 @@ namespace Attributepanel.ViewModels
                     }
                 }
             }
-            foreach (ITitleAttributeChangedEvent viewModel in ViewModels.OfType<ITitleAttributeChangedEvent>().Where(v => v != LightViewModel))
+            foreach (ITitleAttributeChangedEvent viewModel in ViewModels.OfType<ITitleAttributeChangedEvent>().Where(v => v != LightViewModel && v != CameraViewModel))
             {
                 viewModel.TitleAttributeChangedEvent += AttributeChanged;
             }

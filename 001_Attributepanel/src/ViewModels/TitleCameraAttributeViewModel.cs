@@ -8,7 +8,8 @@ namespace Attributepanel.ViewModels
     /// <summary>
     /// The workspace camera's lens, distance and direction, sent as CameraAttributeData.
     /// </summary>
-    public class TitleCameraAttributeViewModel : ObservableObject, ITitleCameraAttributeViewModel, ITitleAttributeChangedEvent
+    public class TitleCameraAttributeViewModel : ObservableObject, ITitleCameraAttributeViewModel, ITitleAttributeChangedEvent,
+                                                 IPreviewPlayerStatusChanged
     {
         private float _cameraLenValue, _distanceValue;
         private CameraDirectionType _direction = CameraDirectionType.Front;
@@ -52,6 +53,18 @@ namespace Attributepanel.ViewModels
                 _direction = value;
                 Changed("Direction");
             }
+        }
+
+        /// <summary>
+        /// The camera has no keyframes: any change of the player's status reads its lens and
+        /// distance again, as after an undo.
+        /// </summary>
+        public void PreviewPlayerStatusChanged(object sender, PreviewPlayerStatusChangedEventArgs e)
+        {
+            _cameraLenValue = Title3DCamera.GetFovy();
+            _distanceValue = Title3DCamera.GetDistance();
+            Notify("CameraLenValue");
+            Notify("DistanceValue");
         }
 
         /// <summary>

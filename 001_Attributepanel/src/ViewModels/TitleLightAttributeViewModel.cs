@@ -25,23 +25,7 @@ namespace Attributepanel.ViewModels
         public TitleLightAttributeViewModel(IDocument document)
         {
             Document = document;
-            Title3DWorkspace workspace = document.WorkSpace;
-            DoubleThreeValue ambient = Read(workspace.GetAmbientLight().GetColor());
-            for (uint i = 0; i < workspace.GetLightCount(); i++)
-            {
-                Title3DLight light = workspace.GetLight(i);
-                _lights.Add(new LightAttributeData
-                {
-                    IsOn = light.GetState(),
-                    LightSourceType = light.GetSourceType(),
-                    LightColor = Read(light.GetColor()),
-                    LightDirection = Read(light.GetDirection()),
-                    LightPosition = Read(light.GetPosition()),
-                    LightRange = light.GetRange(),
-                    SpotLightAngle = light.GetSpotAngle(),
-                    AmbientLightColor = ambient
-                });
-            }
+            Load();
             LightNames = new ObservableCollection<string>(_lights.Select((l, i) => "Light " + (i + 1)));
             LightColorCommand = new ModelCommand(o => PickColor(o, false));
             AmbientColorCommand = new ModelCommand(o => PickColor(o, true));
@@ -70,7 +54,7 @@ namespace Attributepanel.ViewModels
             {
                 _selectedLightIndex = value;
                 foreach (string name in new[] { "SelectedLightIndex", "IsOn", "LightSourceTypeIndex", "LightColor", "DirectionX", "DirectionY",
-                                                "DirectionZ", "PositionX", "PositionY", "PositionZ", "LightRange", "SpotLightAngle" })
+                                                "DirectionZ", "PositionX", "PositionY", "PositionZ", "LightRange", "SpotLightAngle", "AmbientColor" })
                 {
                     Notify(name);
                 }
@@ -159,11 +143,21 @@ namespace Attributepanel.ViewModels
         /// </summary>
         public ICommand SelectTargetCommand { get; private set; }
 
+        /// <summary>
+        /// The lights have no keyframes: any change of the player's status reads them again, as
+        /// after an undo or a change of the ambient light from the player.
+        /// </summary>
         public void PreviewPlayerStatusChanged(object sender, PreviewPlayerStatusChangedEventArgs e)
         {
             if (sender != this && !e.IsPlay && !double.IsNaN(e.Position))
             {
                 Keyframe = e.Position < 0 ? 0 : e.Position / Document.DocumentLength;
+            }
+            if (sender != this)
+            {
+                Load();
+                // Shows the selected light as read.
+                SelectedLightIndex = _selectedLightIndex;
             }
         }
 
@@ -180,6 +174,31 @@ namespace Attributepanel.ViewModels
             {
                 Change((ref LightAttributeData l) => l.LightDirection = new DoubleThreeValue { value1 = x / length, value2 = y / length, value3 = z / length },
                        "DirectionX", "DirectionY", "DirectionZ");
+            }
+        }
+
+        /// <summary>
+        /// Reads every light of the workspace, each with the ambient colour.
+        /// </summary>
+        private void Load()
+        {
+            Title3DWorkspace workspace = Document.WorkSpace;
+            DoubleThreeValue ambient = Read(workspace.GetAmbientLight().GetColor());
+            _lights.Clear();
+            for (uint i = 0; i < workspace.GetLightCount(); i++)
+            {
+                Title3DLight light = workspace.GetLight(i);
+                _lights.Add(new LightAttributeData
+                {
+                    IsOn = light.GetState(),
+                    LightSourceType = light.GetSourceType(),
+                    LightColor = Read(light.GetColor()),
+                    LightDirection = Read(light.GetDirection()),
+                    LightPosition = Read(light.GetPosition()),
+                    LightRange = light.GetRange(),
+                    SpotLightAngle = light.GetSpotAngle(),
+                    AmbientLightColor = ambient
+                });
             }
         }
 

@@ -317,12 +317,16 @@ namespace PreviewPlayer.ViewModel
             }
         }
 
+        /// <summary>
+        /// Lightens or darkens the ambient light, and tells the panels to read it again.
+        /// </summary>
         private void StepAmbience(double step)
         {
             Double3Value color = Document.WorkSpace.GetAmbientLight().GetColor();
             double r = 0, g = 0, b = 0;
             color.GetDouble3(ref r, ref g, ref b);
             color.SetDouble3(Math.Clamp(r + step, 0, 1), Math.Clamp(g + step, 0, 1), Math.Clamp(b + step, 0, 1));
+            PreviewPlayerStatusChangedEvent?.Invoke(this, new PreviewPlayerStatusChangedEventArgs(_isPlay, Position));
         }
 
         /// <summary>
