@@ -15,7 +15,7 @@ namespace Title3DAdapter
     }
 
     /// <summary>
-    /// Keyframes in time order, with the value the track has while it holds none.
+    /// Keyframes in time order, one at a time: a new keyframe replaces the one at its time.
     /// </summary>
     public abstract class AnimateValue<TKeyframe> where TKeyframe : IKeyframeValue
     {
@@ -38,6 +38,7 @@ namespace Title3DAdapter
 
         protected TKeyframe Insert(TKeyframe keyframe)
         {
+            _keyframes.RemoveAll(k => k.Time == keyframe.Time);
             int index = _keyframes.FindIndex(k => k.Time > keyframe.Time);
             _keyframes.Insert(index < 0 ? _keyframes.Count : index, keyframe);
             return keyframe;

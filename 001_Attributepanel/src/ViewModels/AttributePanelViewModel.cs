@@ -129,8 +129,8 @@ namespace Attributepanel.ViewModels
             _attributes[TitleAttributeType.Camera] = new CameraAttributeKeyFrameAttribute(Title3DCamera, target, duration);
             if (target is Title3DTitle)
             {
-                _attributes[TitleAttributeType.Bevel] = new Title3DTitleBevelKeyFrameAttribute(target, duration);
                 BevelViewModel = new TitleBevelAttributeViewModel((Title3DTitle)target);
+                _attributes[TitleAttributeType.Bevel] = new Title3DTitleBevelKeyFrameAttribute(target, duration, BevelViewModel.Title3DPlugin);
                 TitleTextModel = new Title3DTitleTextModel((Title3DTitle)target);
             }
             if (target != null)

@@ -53,10 +53,10 @@ namespace Api.AttributesData
                     light.GetPosition().SetDouble3(lightAttributeData.LightPosition.value1, lightAttributeData.LightPosition.value2, lightAttributeData.LightPosition.value3);
                     light.SetRange(lightAttributeData.LightRange);
                     light.SetSpotAngle(lightAttributeData.SpotLightAngle);
-                    // The ambient colour is taken from the last light whose three ambient
-                    // components are all non-zero. If no light qualifies, the ambient colour is
-                    // set to the default-valued DoubleThreeValue.
-                    if (lightAttributeData.AmbientLightColor.value1 != 0 && lightAttributeData.AmbientLightColor.value2 != 0 && lightAttributeData.AmbientLightColor.value3 != 0)
+                    // The ambient colour is taken from the last light whose ambient colour is set,
+                    // not all zero. If no light has one, the ambient colour is set to the
+                    // default-valued DoubleThreeValue.
+                    if (lightAttributeData.AmbientLightColor.value1 != 0 || lightAttributeData.AmbientLightColor.value2 != 0 || lightAttributeData.AmbientLightColor.value3 != 0)
                     {
                         ambientLightColor = lightAttributeData.AmbientLightColor;
                     }

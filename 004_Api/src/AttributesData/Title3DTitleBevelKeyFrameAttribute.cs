@@ -12,9 +12,10 @@ namespace Api.AttributesData
     {
         private Title3DPlugin _title3DBevel;
 
-        public Title3DTitleBevelKeyFrameAttribute(Title3DRenderTarget tTitle3DRenderTarget, double duration) : base(tTitle3DRenderTarget, duration)
+        /// <param name="title3DBevel">The bevel plugin that the title already holds, or null.</param>
+        public Title3DTitleBevelKeyFrameAttribute(Title3DRenderTarget tTitle3DRenderTarget, double duration, Title3DPlugin title3DBevel = null) : base(tTitle3DRenderTarget, duration)
         {
-            this._title3DBevel = null;
+            this._title3DBevel = title3DBevel;
             base.DisplayEnable = false;
         }
         public override string AttributeName
