@@ -192,7 +192,7 @@ namespace GraphEditor.DrawCanvas
             }
 
 
-            if (lineDirection == LineDirection.MAX)
+            if (lineDirection == LineDirection.UP)
             {
                 pointhand.X = point.X - INTERVAL;
                 pointhand.Y = point.Y;

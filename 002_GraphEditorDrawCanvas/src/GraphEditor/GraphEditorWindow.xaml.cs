@@ -808,8 +808,8 @@ namespace GraphEditor
             posPoint = new Point(posPoint.X * ratioX, posPoint.Y * ratioY);
             double radiusX = gp.RadiusX * ratioX;
             double radiusY = gp.RadiusY * ratioY;
-            // RotateAngle is in degrees; 90 becomes π/2.
-            double radian = gp.RotateAngle / 180 * Math.PI;
+            // ParR is in degrees and the canvas turns the ellipse by -ParR; 90 becomes -π/2.
+            double radian = -gp.ParR / 180 * Math.PI;
             // 0.5522848 is the usual constant for drawing a quarter ellipse with one cubic Bézier
             // segment (4/3·(√2−1)). Each control point sits k times the radius from its node,
             // along the tangent. With radiusX = 1 unit, the handles of the left and right nodes

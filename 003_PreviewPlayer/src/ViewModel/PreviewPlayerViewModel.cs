@@ -161,7 +161,7 @@ namespace PreviewPlayer.ViewModel
         }
 
         /// <summary>
-        /// The background behind the scene: a blank black image.
+        /// The background behind the scene: a blank black image, stretched over the surface.
         /// </summary>
         public void DoRenderBg(Image image)
         {
