@@ -15,7 +15,8 @@ namespace Title3DAdapter
     }
 
     /// <summary>
-    /// Keyframes in time order, one at a time: a new keyframe replaces the one at its time.
+    /// Keyframes in time order, at most one at each time, with the value the track has while it
+    /// holds none. A new keyframe replaces the one at its time.
     /// </summary>
     public abstract class AnimateValue<TKeyframe> where TKeyframe : IKeyframeValue
     {

@@ -134,7 +134,7 @@ namespace Title3D.Tests
         [Fact]
         public void LightsFollowTheAmbientLightThatThePlayerChanged()
         {
-            var document = NewDocument(out Title3DTitle title);
+            var document = NewDocument(out _);
             var viewModel = new TitleLightAttributeViewModel(document);
             var events = Record(viewModel);
 
