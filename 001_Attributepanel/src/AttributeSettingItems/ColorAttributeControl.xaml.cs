@@ -18,11 +18,17 @@ namespace Attributepanel.AttributeSettingItems
         #endregion
 
         /// <summary>
-        /// Any new context that implements the colour service gets this handler; a context that
-        /// does not is ignored.
+        /// Any new context that implements the colour service gets this handler, and the old one
+        /// loses it; a context that does not is ignored.
         /// </summary>
         private void ColorAttributeControlDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (e.OldValue is IColorPickerWindowService)
+            {
+                (e.OldValue as IColorPickerWindowService).ColorPickerWindowServiceEvent -=
+                    ColorAttributeControlColorPickerWindowServiceEvent;
+            }
+
             if (e.NewValue is IColorPickerWindowService)
             {
                 (e.NewValue as IColorPickerWindowService).ColorPickerWindowServiceEvent +=

@@ -19,11 +19,23 @@ namespace Attributepanel.AttributeSettingItems
 
         /// <summary>
         /// A context may implement both services, so each is checked on its own and both dialogs
-        /// can get handlers.
+        /// can get handlers. The old context loses its handlers.
         /// </summary>
         private void LightsAttributeControlDataContextChanged(object sender,
                                                               DependencyPropertyChangedEventArgs e)
         {
+            if (e.OldValue is IColorPickerWindowService)
+            {
+                (e.OldValue as IColorPickerWindowService).ColorPickerWindowServiceEvent -=
+                    ColorAttributeControlColorPickerWindowServiceEvent;
+            }
+
+            if (e.OldValue is ISelectTargetTitleWindowService)
+            {
+                (e.OldValue as ISelectTargetTitleWindowService).SelectTargetTitleWindowServiceEvent -=
+                    LightsAttributeControlSelectTargetTitleWindowServiceEvent;
+            }
+
             if (e.NewValue is IColorPickerWindowService)
             {
                 (e.NewValue as IColorPickerWindowService).ColorPickerWindowServiceEvent +=

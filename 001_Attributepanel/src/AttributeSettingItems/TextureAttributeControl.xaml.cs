@@ -18,7 +18,11 @@ namespace Attributepanel.AttributeSettingItems
 
 		void TextureAttributeControlDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			// Only data contexts offering a file dialog service get the handler.
+			// Only data contexts offering a file dialog service get the handler; the old one loses it.
+			if (e.OldValue is IOpenFileDialogWindowService)
+			{
+				((IOpenFileDialogWindowService)e.OldValue).OpenFileDialogWindowServiceEvent -= new System.EventHandler<WindowServiceEventArgs>(TextureAttributeControlOpenFileDialogWindowServiceEvent);
+			}
 			if (e.NewValue is IOpenFileDialogWindowService)
 			{
 				((IOpenFileDialogWindowService)e.NewValue).OpenFileDialogWindowServiceEvent += new System.EventHandler<WindowServiceEventArgs>(TextureAttributeControlOpenFileDialogWindowServiceEvent);

@@ -416,7 +416,8 @@ namespace Attributepanel.ViewModels
                     _wrapSelectedIndex = value;
                     Notify("WrapSelectedIndex");
 
-                    // Covers every face the target reports. No PrepareDoAction is called first.
+                    // Covers every face the target reports, after the document records its state.
+                    Document.PrepareDoAction();
                     for (int i = 0; i < Title3DRenderTarget.GetFaceCount(); i++)
                     {
                         var texture = Title3DRenderTarget.GetTexture(i);

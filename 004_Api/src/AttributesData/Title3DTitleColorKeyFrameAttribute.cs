@@ -174,8 +174,8 @@ namespace Api.AttributesData
             }
             else
             {
-                // Disabling removes, for each face, the first engine keyframe whose time exactly
-                // equals the normalized position. Unlike MoveKeyframe, no tolerance is used.
+                // Disabling removes, for each face, the first engine keyframe whose time lies
+                // within MinDoubleGab of the normalized position, as in MoveKeyframe.
                 int count = Title3DRenderTarget.GetFaceCount();
                 for (int faceIndex = 0; faceIndex < count; faceIndex++)
                 {
@@ -183,7 +183,7 @@ namespace Api.AttributesData
                     for (int i = 0, keyframecount = lusterAnimation.GetKeyframeCount(); i < keyframecount; i++)
                     {
                         double time = lusterAnimation.GetKeyframe((uint)i).Time;
-                         if (time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                         if (Math.Abs(time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                         {
                             lusterAnimation.RemoveKeyframe(lusterAnimation.GetKeyframe((uint)i));
                             break;
@@ -194,7 +194,7 @@ namespace Api.AttributesData
                     for (int i = 0, keyframecount = doubleThreeAnimation.GetKeyframeCount(); i < keyframecount; i++)
                     {
                         double time = doubleThreeAnimation.GetKeyframe((uint)i).Time;
-                        if (time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                        if (Math.Abs(time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                         {
                             doubleThreeAnimation.RemoveKeyframe(doubleThreeAnimation.GetKeyframe((uint)i));
                             break;
@@ -204,7 +204,7 @@ namespace Api.AttributesData
                     AnimateDouble3Value doubleThreeAnimation2 = Title3DRenderTarget.GetSpecularColor(faceIndex);
                     for (int i = 0, keyframecount = doubleThreeAnimation2.GetKeyframeCount(); i < keyframecount; i++)
                     {
-                        if (doubleThreeAnimation2.GetKeyframe((uint)i).Time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                        if (Math.Abs(doubleThreeAnimation2.GetKeyframe((uint)i).Time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                         {
                             doubleThreeAnimation2.RemoveKeyframe(doubleThreeAnimation2.GetKeyframe((uint)i));
                             break;
@@ -216,8 +216,8 @@ namespace Api.AttributesData
 
         /// <summary>
         /// The three loaders merge into the same list. A keyframe whose seconds divided by duration
-        /// exactly equals an engine time receives that face's value; otherwise a new keyframe is
-        /// created.
+        /// lie within MinDoubleGab of an engine time receives that face's value; otherwise a new
+        /// keyframe is created.
         /// </summary>
         protected override void LoadKeyframeList(object value, double duration)
         {
@@ -237,11 +237,11 @@ namespace Api.AttributesData
                 {
                     double time = lusterAnimation.GetKeyframe((uint)i).Time;
                     luster = lusterAnimation.Interpolate(time).GetDouble();
-                    // Exact floating-point comparison. A round trip through time times duration
-                    // divided by duration can miss and create a duplicate keyframe.
-                    if (KeyframeList.Any(keyframe => keyframe.Time / duration == time))
+                    // A tolerance, since a round trip through time times duration divided by
+                    // duration can miss the exact value.
+                    if (KeyframeList.Any(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab))
                     {
-                        ((ColorAttributeData)(KeyframeList.First(keyframe => keyframe.Time / duration == time) as KeyFrameValue).Value).SpecularLusters[faceIndex] = luster;
+                        ((ColorAttributeData)(KeyframeList.First(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab) as KeyFrameValue).Value).SpecularLusters[faceIndex] = luster;
                     }
                     else
                     {
@@ -270,9 +270,9 @@ namespace Api.AttributesData
                 {
                     double time = doubleThreeAnimation.GetKeyframe((uint)i).Time;
                     doubleThreeAnimation.Interpolate(time).GetDouble3(ref x, ref y, ref z);
-                    if (KeyframeList.Any(keyframe => keyframe.Time / duration == time))
+                    if (KeyframeList.Any(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab))
                     {
-                        ((ColorAttributeData)(KeyframeList.First(keyframe => keyframe.Time / duration == time) as KeyFrameValue).Value).SurfaceColors[faceIndex] = new DoubleThreeValue { value1 = x, value2 = y, value3 = z };
+                        ((ColorAttributeData)(KeyframeList.First(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab) as KeyFrameValue).Value).SurfaceColors[faceIndex] = new DoubleThreeValue { value1 = x, value2 = y, value3 = z };
                     }
                     else
                     {
@@ -297,9 +297,9 @@ namespace Api.AttributesData
                 {
                     double time = specularColorAnimation.GetKeyframe((uint)i).Time;
                     specularColorAnimation.Interpolate(time).GetDouble3(ref x, ref y, ref z);
-                    if (KeyframeList.Any(keyframe => keyframe.Time / duration == time))
+                    if (KeyframeList.Any(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab))
                     {
-                        ((ColorAttributeData)(KeyframeList.First(keyframe => keyframe.Time / duration == time) as KeyFrameValue).Value).SpecularColors[faceIndex] = new DoubleThreeValue { value1 = x, value2 = y, value3 = z };
+                        ((ColorAttributeData)(KeyframeList.First(keyframe => Math.Abs(keyframe.Time / duration - time) < MinDoubleGab) as KeyFrameValue).Value).SpecularColors[faceIndex] = new DoubleThreeValue { value1 = x, value2 = y, value3 = z };
                     }
                     else
                     {

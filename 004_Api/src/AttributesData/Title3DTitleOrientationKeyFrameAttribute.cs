@@ -99,7 +99,7 @@ namespace Api.AttributesData
 
         /// <summary>
         /// A visible keyframe is recreated on the track from its stored value; a hidden one is
-        /// removed by exact time match, so the track holds only visible keyframes.
+        /// removed by time within MinDoubleGab, so the track holds only visible keyframes.
         /// </summary>
         protected override void EnableDisableKeyframe(KeyFrameValue keyframeValue)
         {
@@ -117,7 +117,7 @@ namespace Api.AttributesData
                 int count = animateDouble3Value.GetKeyframeCount();
                 for (int i = 0; i < count; i++)
                 {
-                    if (animateDouble3Value.GetKeyframe((uint)i).Time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                    if (System.Math.Abs(animateDouble3Value.GetKeyframe((uint)i).Time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                     {
                         animateDouble3Value.RemoveKeyframe(animateDouble3Value.GetKeyframe((uint)i));
                         break;

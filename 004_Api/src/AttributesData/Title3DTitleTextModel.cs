@@ -124,8 +124,8 @@ namespace Api.AttributesData
         }
 
         /// <summary>
-        /// The adapter reports bold and italic as 1 when they are set. Alignment and underline are
-        /// not read from the title and always start as Left and false.
+        /// The adapter reports bold and italic as 1 when they are set. Alignment, font size and
+        /// underline are not read from the title and always start as Left, 0 and false.
         /// </summary>
         private void LoadData()
         {

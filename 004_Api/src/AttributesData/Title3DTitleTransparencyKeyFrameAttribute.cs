@@ -102,7 +102,7 @@ namespace Api.AttributesData
                 int count = animateDouble3Value.GetKeyframeCount();
                 for (int i = 0; i < count; i++)
                 {
-                    if (animateDouble3Value.GetKeyframe((uint)i).Time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                    if (System.Math.Abs(animateDouble3Value.GetKeyframe((uint)i).Time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                     {
                         animateDouble3Value.RemoveKeyframe(animateDouble3Value.GetKeyframe((uint)i));
                         break;

@@ -26,7 +26,7 @@ namespace Api.AttributesData
 
         /// <summary>
         /// Showing a keyframe creates one at its time with the stored value. Hiding removes the
-        /// first keyframe at exactly that normalised time.
+        /// first keyframe within MinDoubleGab of that normalised time.
         /// </summary>
         protected override void EnableDisableKeyframe(KeyFrameValue keyframeValue)
         {
@@ -41,7 +41,7 @@ namespace Api.AttributesData
                 int count = animateDouble3Value.GetKeyframeCount();
                 for (int i = 0; i < count; i++)
                 {
-                    if (animateDouble3Value.GetKeyframe((uint)i).Time.Equals(keyframeValue.Time / keyframeValue.Duration))
+                    if (System.Math.Abs(animateDouble3Value.GetKeyframe((uint)i).Time - keyframeValue.Time / keyframeValue.Duration) < MinDoubleGab)
                     {
                         animateDouble3Value.RemoveKeyframe(animateDouble3Value.GetKeyframe((uint)i));
                         break;
