@@ -613,9 +613,8 @@ namespace GraphEditor.DrawCanvas
                Tool < ShapeToolType.Max &&
                GraphicsObject != null)
             {
-                // Setting GraphicsObject to null clears the whole graphics list, not only the
-                // first item.
-                GraphicsObject = null;
+                // Only the object being drawn, the last one added, is removed.
+                graphicsList.RemoveAt(graphicsList.Count - 1);
             }
 
             // Switching to Pointer goes through the Tool setter, so any open path is closed before

@@ -39,9 +39,8 @@ namespace GraphEditor.DrawCanvas
             if (_pointList.Count <= 0)
                 return;
 
-            // The outline is drawn only while the shape is selected and IsDraw accepts its
-            // corners.
-            if (IsSelected && IsDraw(TLPt, BRPt))
+            // The outline is drawn when IsDraw accepts its corners; the handles only while selected.
+            if (IsDraw(TLPt, BRPt))
             {
                 StreamGeometry streamGeometry = new StreamGeometry();
                 using (StreamGeometryContext context = streamGeometry.Open())

@@ -410,9 +410,9 @@ namespace GraphEditor.DrawCanvas
         {
             if (handleNumber == 1)
             {
-                // Moving the start alone leaves the control and tangent points as they were,
-                // whereas moving the end rebuilds them as a straight line.
+                // Moving either end rebuilds the control and tangent points as a straight line.
                 lineStart = point;
+                CalcCLine();
             }
             else if (handleNumber == 2)
             {
@@ -692,7 +692,15 @@ namespace GraphEditor.DrawCanvas
             double c = x1 - x0;
             List<double> t = new List<double>();
             double temp = b * b - 4 * a * c;
-            if (temp >= 0)
+            if (a == 0)
+            {
+                // With the control point midway the equation is b t + c = 0, with one root.
+                if (b != 0 && -c / b >= 0 && -c / b <= 1)
+                {
+                    t.Add(-c / b);
+                }
+            }
+            else if (temp >= 0)
             {
                 double t0 = (-b + Math.Sqrt(temp)) / (2 * a);
                 double t1 = (-b - Math.Sqrt(temp)) / (2 * a);

@@ -37,10 +37,6 @@ namespace GraphEditor.DrawCanvas
                 StreamGeometry myStreamGeometry = new StreamGeometry();
                 using (StreamGeometryContext ctx = myStreamGeometry.Open())
                 {
-                    // Replaces PathList with the thinned spline points on every draw, so the
-                    // recorded raw points are lost after the first closed draw and later draws
-                    // thin them again.
-                    RefreshPointList();
                     ctx.BeginFigure(PathList[0].CurPoint, true, false);
                     for (int j = 0; j < PathList.Count - 1; j++)
                     {
@@ -78,8 +74,17 @@ namespace GraphEditor.DrawCanvas
             RefreshDrawing();
         }
 
-        private void RefreshPointList()
+        /// <summary>
+        /// Replaces PathList with the thinned spline points; the tool calls it once, as the path
+        /// closes.
+        /// </summary>
+        internal void RefreshPointList()
         {
+            // At least two points are needed for the spline, as in Draw.
+            if (PathList.Count < 2)
+            {
+                return;
+            }
             List<Point> bezierList = new List<Point>();
             bezierList.Clear();
             bezierList = GetBezierPoints(this.PathList);

@@ -40,8 +40,7 @@ namespace GraphEditor.DrawCanvas
             {
                 return;
             }
-            // As with the curve, the heart is only drawn while selected.
-            if (IsSelected && IsDraw(TLPt, BRPt))
+            if (IsDraw(TLPt, BRPt))
             {
                 PathGeometry myPathGeometry = new PathGeometry();
                 PathFigure myPathFigure = new PathFigure();

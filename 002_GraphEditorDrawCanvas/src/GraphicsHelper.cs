@@ -139,8 +139,8 @@ namespace GraphEditor.DrawCanvas
             double b = Math.Sqrt((A.X - C.X) * (A.X - C.X) + (A.Y - C.Y) * (A.Y - C.Y));
             double c = Math.Sqrt((B.X - C.X) * (B.X - C.X) + (B.Y - C.Y) * (B.Y - C.Y));
 
-            // 计算余弦;
-            double dcos = (a * a + c * c - b * b) / (2 * a * c);
+            // 计算余弦; rounding can push it just past ±1, so it is kept within them.
+            double dcos = Math.Max(-1, Math.Min(1, (a * a + c * c - b * b) / (2 * a * c)));
 
             // 得到弧度;
             double d = Math.Acos(dcos);
@@ -149,7 +149,7 @@ namespace GraphEditor.DrawCanvas
             double dAngle = d * 180 / Math.PI;
 
             // The result is in degrees, from 0 to 180. It is NaN if A or C coincides with B,
-            // because a*c is zero. Rounding can also push dcos just past ±1.
+            // because a*c is zero.
             return dAngle;
         }
         /// <summary>

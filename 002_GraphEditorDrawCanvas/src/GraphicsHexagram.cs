@@ -38,8 +38,7 @@ namespace GraphEditor.DrawCanvas
                 return;
             }
 
-            // The star outline is drawn only while the shape is selected.
-            if (this.IsSelected && IsDraw(TLPt, BRPt))//判断是否要绘制该图形的标志
+            if (IsDraw(TLPt, BRPt))//判断是否要绘制该图形的标志
             {
                 //绘制六角星
                 StreamGeometry streamGeometry = new StreamGeometry();
@@ -74,12 +73,14 @@ namespace GraphEditor.DrawCanvas
             Point[] qPoint = new Point[12];
 
 
-            qPoint[0] = TransPoint2(new Point(TLPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * RS));
-            qPoint[2] = TransPoint2(new Point(TLPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * (1 - RS)));
-            qPoint[4] = TransPoint2(new Point(TLPoint.X + (TRPoint.X - TLPoint.X) / 2, BRPoint.Y));
-            qPoint[6] = TransPoint2(new Point(TRPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * (1 - RS)));
-            qPoint[8] = TransPoint2(new Point(TRPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * RS));
-            qPoint[10] = TransPoint2(new Point(TLPoint.X + (TRPoint.X - TLPoint.X) / 2, TLPoint.Y));
+            // The points are found in the unrotated frame, where no star edge is vertical, and
+            // rotated back as they are stored.
+            qPoint[0] = new Point(TLPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * RS);
+            qPoint[2] = new Point(TLPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * (1 - RS));
+            qPoint[4] = new Point(TLPoint.X + (TRPoint.X - TLPoint.X) / 2, BRPoint.Y);
+            qPoint[6] = new Point(TRPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * (1 - RS));
+            qPoint[8] = new Point(TRPoint.X, TLPoint.Y + (BLPoint.Y - TLPoint.Y) * RS);
+            qPoint[10] = new Point(TLPoint.X + (TRPoint.X - TLPoint.X) / 2, TLPoint.Y);
 
             for (int i = 0; i < 6; i++)
             {
@@ -100,7 +101,7 @@ namespace GraphEditor.DrawCanvas
                 int lineNum = (i + 1) % 6;
 
                 // Neighbouring lines i and i+1 intersect at an inner corner, stored between the
-                // tips. A vertical line, where X is equal, makes k infinite and this point NaN.
+                // tips.
                 p.X = (bb[lineNum] - bb[i]) / (kk[i] - kk[lineNum]);
                 p.Y = (kk[i] * bb[lineNum] - kk[lineNum] * bb[i]) / (kk[i] - kk[lineNum]);
 
@@ -116,7 +117,7 @@ namespace GraphEditor.DrawCanvas
 
             foreach (Point i in qPoint)
             {
-                _pointList.Add(i);
+                _pointList.Add(TransPoint2(i));
             }
 
         }

@@ -54,7 +54,7 @@ namespace GraphEditor.DrawCanvas
             // against drawing from an empty list.
             if (_pointList.Count <= 0) return;
 
-            if ((IsSelected == true) && (IsDraw(TLPt, BRPt) == true))
+            if (IsDraw(TLPt, BRPt) == true)
             {
                 PathGeometry pathGeometry = new PathGeometry();
                 

@@ -40,9 +40,8 @@ namespace GraphEditor.DrawCanvas
                 throw new ArgumentNullException("drawingContext");
             }
             // Draws the dashed handle line through the last point's two control points while the
-            // path is still being built. It indexes the last point before the count check below,
-            // so an empty list throws here.
-            if (!IsClosed)
+            // path is still being built and holds a point.
+            if (!IsClosed && PathList.Count > 0)
             {
                 // Line width minus 1 can reach zero or below when ActualLineWidth is 1 or less.
                 Pen abc = new Pen(new SolidColorBrush(Color.FromArgb(255, 0, 0, 0)), ActualLineWidth - 1);

@@ -37,8 +37,7 @@ namespace GraphEditor.DrawCanvas
 
             if (_pointList.Count <= 0) return;
 
-            // The pentagon is drawn only while selected.
-            if (IsSelected == true && IsDraw(TLPt, BRPt) == true)
+            if (IsDraw(TLPt, BRPt) == true)
             {
                 StreamGeometry sg = new StreamGeometry();
                 using (StreamGeometryContext sgc = sg.Open())

@@ -499,8 +499,10 @@ namespace GraphEditor.DrawCanvas
                     Point center = new Point((TLPt.X + BRPt.X) / 2, (TLPt.Y + BRPt.Y) / 2);
                     // X and Y are swapped and measured from the centre so Acos yields the angle
                     // from the upward direction. The sign comes from the horizontal offset. A
-                    // pointer exactly on the centre divides by zero and gives NaN.
+                    // pointer exactly on the centre has no direction and leaves the rotation.
                     Point pt2 = new Point(center.Y - point.Y, center.X - point.X);
+                    if (pt2.X == 0 && pt2.Y == 0)
+                        break;
                     double ParR1 = (pt2.Y > 0 ? 1.0 : -1.0) * Math.Acos(pt2.X / Math.Sqrt(pt2.X * pt2.X + pt2.Y * pt2.Y)) * 180 / Math.PI;
                     // deviationAngle is subtracted so the handle's offset from straight up is not
                     // added as rotation; dro is the change from the current ParR.
@@ -603,9 +605,9 @@ namespace GraphEditor.DrawCanvas
         /// </summary>
         protected void CalcResize()
         {
-            // A zero canvas size means nothing has been laid out yet, so the shape is not
-            // rescaled.
-            if (canvasH == 0 && canvasW == 0)
+            // A zero canvas width or height means nothing has been laid out yet, so the shape is
+            // not rescaled.
+            if (canvasH == 0 || canvasW == 0)
             {
                 return;
             }

@@ -37,8 +37,8 @@ namespace GraphEditor.DrawCanvas
             RefreshPointList();
             if (_pointList.Count <= 0)
                 return;
-            // The outline is drawn only while selected, and only when IsDraw accepts the corners.
-            if (IsSelected && IsDraw(TLPt, BRPt))
+            // The outline is drawn only when IsDraw accepts the corners.
+            if (IsDraw(TLPt, BRPt))
             {
                 StreamGeometry geo = new StreamGeometry();
 

@@ -36,7 +36,7 @@ namespace GraphEditor.DrawCanvas
             RefreshPointList();
             if (_pointList.Count <= 0)
                 return;
-            if (IsSelected && IsDraw(TLPt, BRPt))
+            if (IsDraw(TLPt, BRPt))
             {
                 StreamGeometry geo = new StreamGeometry();
 

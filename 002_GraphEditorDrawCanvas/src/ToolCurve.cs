@@ -20,9 +20,9 @@ namespace GraphEditor.DrawCanvas
         public override void OnMouseMove(DrawingCanvas drawingCanvas, MouseEventArgs e)
         {
             drawingCanvas.Cursor = this.ToolCursor;
-            // Reads the last added object, assumed to be the one created on mouse down; an empty
-            // canvas would make the index -1.
-            if (e.LeftButton == MouseButtonState.Pressed && drawingCanvas[drawingCanvas.Count - 1] != null)
+            // Capture is taken when mouse down adds the curve, so the last added object is that
+            // curve.
+            if (e.LeftButton == MouseButtonState.Pressed && drawingCanvas.IsMouseCaptured && drawingCanvas[drawingCanvas.Count - 1] != null)
             {
                 drawingCanvas[drawingCanvas.Count - 1].MoveHandleTo(e.GetPosition(drawingCanvas), 2);
             }

@@ -64,13 +64,14 @@ namespace GraphEditor.DrawCanvas
         }
 
         /// <summary>
-        /// Marks the figure closed and clears _tempG so the next press starts a new figure;
-        /// repeated calls do nothing.
+        /// Thins the recorded points, marks the figure closed and clears _tempG so the next press
+        /// starts a new figure; repeated calls do nothing.
         /// </summary>
         public override void ClosePath()
         {
             if (!_isClosed)
             {
+                (_tempG as GraphicsFreeHand).RefreshPointList();
                 (_tempG as GraphicsFreeHand).IsClosed = true;
                 _isClosed = true;
                 _tempG = null;

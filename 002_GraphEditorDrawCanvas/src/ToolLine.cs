@@ -37,9 +37,9 @@ namespace GraphEditor.DrawCanvas
         public override void OnMouseMove(DrawingCanvas drawingCanvas, MouseEventArgs e)
         {
             drawingCanvas.Cursor = ToolCursor;
-            // Reads the last added object, assumed to be the line just created; an empty canvas
-            // would make the index -1.
-            if (e.LeftButton == MouseButtonState.Pressed && drawingCanvas[drawingCanvas.Count - 1] != null)
+            // Capture is taken when mouse down adds the line, so the last added object is that
+            // line.
+            if (e.LeftButton == MouseButtonState.Pressed && drawingCanvas.IsMouseCaptured && drawingCanvas[drawingCanvas.Count - 1] != null)
             {
                 drawingCanvas[drawingCanvas.Count - 1].MoveHandleTo(e.GetPosition(drawingCanvas), 2);
             }

@@ -38,6 +38,7 @@ namespace GraphEditor.DrawCanvas
         {
             Point downPoint = e.GetPosition(drawingCanvas);
             selectMode = SelectionMode.None;
+            movedObject = null;
             drawingCanvas.Wasmove = false;
             int hitHandle = -1;
             drawingCanvas.HandleNumber = hitHandle;
@@ -45,9 +46,8 @@ namespace GraphEditor.DrawCanvas
             int ll=drawingCanvas.SelectionCount;
             if (drawingCanvas.Count > 0)
             {
-                // All objects are tested in order, so a later hit overrides an earlier one and the
-                // topmost candidate wins.
-                for(int i=0;i<drawingCanvas.Count;++i)
+                // Objects are tested from the topmost, the last drawn, down, and the first hit wins.
+                for(int i=drawingCanvas.Count-1;i>=0;--i)
                 {
                     GraphicsBase g = drawingCanvas[i];
                     // A positive result is a handle number, 0 means the body was hit, and other
@@ -66,8 +66,6 @@ namespace GraphEditor.DrawCanvas
                         {
                             movedObject = g;
                         }
-                        // movedObject is not cleared at the start, so one left from an earlier
-                        // drag would also select Move here.
                         if (movedObject != null)
                         {
                             selectMode = SelectionMode.Move;
@@ -80,6 +78,10 @@ namespace GraphEditor.DrawCanvas
                             drawingCanvas.Cursor = Cursors.SizeAll;
                         }
                     }
+                    if (selectMode != SelectionMode.None)
+                    {
+                        break;
+                    }
                 }
             }
             if (selectMode == SelectionMode.None)
@@ -91,8 +93,7 @@ namespace GraphEditor.DrawCanvas
             }
             lastPoint = downPoint;
 
-            // hitHandle holds the result for the last tested object only, so -1 here depends on
-            // that object.
+            // hitHandle holds the result for the hit object, or -1 when nothing was hit.
             if(hitHandle==-1)
             {
                 drawingCanvas.SetParameter("SelectIndex",-1);

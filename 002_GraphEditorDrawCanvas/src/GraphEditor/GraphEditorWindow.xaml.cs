@@ -502,20 +502,15 @@ namespace GraphEditor
                 _pre_Y = -_pre_Y;
                 _next_Y = -_next_Y;
                 //处理无控制点的情况
-                if (_pre_X == 0.0)
+                // A control left at 0,0 is none; one with a single zero coordinate is kept.
+                if (_pre_X == 0.0 && _pre_Y == 0.0)
                 {
                     _pre_X = _pos_X;
-                }
-                if (_pre_Y == 0.0)
-                {
                     _pre_Y = _pos_Y;
                 }
-                if (_next_X == 0.0)
+                if (_next_X == 0.0 && _next_Y == 0.0)
                 {
                     _next_X = _pos_X;
-                }
-                if (_next_Y == 0.0)
-                {
                     _next_Y = _pos_Y;
                 }
                 //刻度转换
