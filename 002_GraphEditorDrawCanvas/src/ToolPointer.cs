@@ -59,7 +59,7 @@ namespace GraphEditor.DrawCanvas
                         resizedObject = g;
                         resizedObjectHandle = hitHandle;
                     }
-                    // Once a handle hit sets Size mode, body hits on later objects are ignored.
+                    // A handle hit takes Size mode before the body of the same object is tried.
                     if (selectMode == SelectionMode.None)
                     {
                         if (g.MakeHitTest(downPoint) == 0)
